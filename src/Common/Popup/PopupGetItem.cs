@@ -1,0 +1,224 @@
+using BO.Global;
+using BO.Manager;
+using ELNOVO.Platform;
+using BO.util;
+using Common.Game;
+using Common.GDD;
+using Common.Lobby;
+using Common.Style.Portrait;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Common.Popup {     
+    public class PopupGetItem : BasePopup
+    {
+        [SerializeField]
+        private GameObject fillAvailableButtonSet;
+        [SerializeField]
+        private GameObject fillUnavailableButtonSet;
+
+        public GameObject[] gObjImg;
+
+        /// <summary>
+        /// Called when show popup
+        /// </summary>
+        /// <param name="callback"></param>
+        public override void OnShowPopup(bool callback)
+        {
+            base.OnShowPopup(callback);
+
+            string s = string.Empty;
+            for (int i = 0; i < 3; i++)
+            {
+                gObjImg[i].SetActive(false);
+            }
+            gObjImg[(int)GLOBAL.showHousingType].SetActive(true);
+            switch (GLOBAL.showHousingType)
+            {
+                case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
+                    s = "Housing/Img/Img_Room/r" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    break;
+                case DEFINE.HOUSING_TYPE.HOUSING_PET:
+                    s = "Housing/Img/Img_Pet/c" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    break;
+                case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
+                    s = "Housing/Img/Img_Furniture/f" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    break;
+            }
+            gObjImg[(int)GLOBAL.showHousingType].GetComponent<Image>().sprite = (Sprite)Resources.Load(s, typeof(Sprite));
+
+			if(AdmobMgr.Inst.canShowRewardAd())
+            {
+                fillAvailableButtonSet.SetActive(true);
+                fillUnavailableButtonSet.SetActive(false);
+            }
+            else
+            {
+                fillAvailableButtonSet.SetActive(false);
+                fillUnavailableButtonSet.SetActive(true);
+            }
+        }
+
+        /// <summary>
+        /// Called when hide popup
+        /// </summary>
+        /// <param name="callback"></param>
+        public override void OnHidePopup(bool callback)
+        {
+            base.OnHidePopup(callback);
+        }
+
+        /// <summary>
+        /// Called when hide popup right away
+        /// </summary>
+        /// <param name="callback"></param>
+        public override void OnHidePopupNow(bool callback)
+        {
+            base.OnHidePopupNow(callback);
+        }
+
+        /// <summary>
+        /// Called when update popup
+        /// </summary>
+        public override void OnUpdatePopup()
+        {
+            base.OnUpdatePopup();
+        }
+
+        /// <summary>
+        /// Call when set popup data
+        /// </summary>
+        public override void OnSetPopupData()
+        {
+            base.OnSetPopupData();
+            ShowDelegate = new BasePopup.OnDelegateShowCallBack(OnShowCallBack);
+            HideDelegate = new BasePopup.OnDelegateShowCallBack(OnHideCallBack);
+            m_Trans.localPosition = DEFINE.STARTPOS;
+
+            gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Called when set popup button
+        /// </summary>
+        public override void OnSetPopupButton()
+        {
+            base.OnSetPopupButton();
+        }
+
+        void OnShowCallBack()
+        {
+        }
+
+        void OnHideCallBack()
+        {
+            m_Trans.localPosition = DEFINE.STARTPOS;
+            gameObject.SetActive(false);
+        }
+        public void RetryForReward(GameObject newItem, int iIdx)
+        {
+            Debug.Log("RetryForReward");
+            HousingMgr.Inst.MakeObj(GLOBAL.showHousingType, newItem, iIdx);
+        }
+        public void TouchClose()
+        {
+            Debug.Log("TouchClose");
+            if (!GLOBAL.bTouch)
+            {
+                return;
+            }
+            GLOBAL.bTouch = false;
+            SoundMgr.Inst.PlaySFX(SOUND.SFX_BTN0);
+            HousingMgr.Inst.GetEff(GLOBAL.showHousingType);
+            PopupMgr.Inst.HidePopup(false);
+            if (GLOBAL.bTuto)
+            {
+                if (GLOBAL.iTutoIdx == 7 && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_ROOM)
+                {
+                    Common.Tuto.TutoMgr.Inst.NextTuto();
+                }
+                if (GLOBAL.iTutoIdx == 11 && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_PET)
+                {
+                    Common.Tuto.TutoMgr.Inst.NextTuto();
+                }
+
+            }
+
+            switch (GLOBAL.showHousingType)
+            {
+                case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
+                    Analytics.Inst.onMakeRoom(0, GLOBAL.iHousingHave[0]);
+                    break;
+                case DEFINE.HOUSING_TYPE.HOUSING_PET:
+                    Analytics.Inst.onMakeRoom(1, GLOBAL.iHousingHave[1]);
+                    break;
+                case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
+                    Analytics.Inst.onMakeRoom(2, GLOBAL.iHousingHave[2]);
+                    break;
+            }
+        }
+
+        public void TouchRetry()
+        {
+            Debug.Log("TouchRoom");
+            if (!GLOBAL.bTouch)
+            {
+                return;
+            }
+			if(AdmobMgr.Inst.canShowRewardAd())
+            {
+                // work random
+                int cnt = 0;
+                string sPath = string.Empty;
+                switch (GLOBAL.showHousingType)
+                {
+                    case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
+                        sPath = "Housing/Img/Img_Room/r";
+                        cnt = DEFINE.MAX_HOUSING_CNT;
+                        break;
+                    case DEFINE.HOUSING_TYPE.HOUSING_PET:
+                        sPath = "Housing/Img/Img_Pet/c";
+                        cnt = DEFINE.MAX_PET_CNT;
+                        break;
+                    case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
+                        sPath = "Housing/Img/Img_Furniture/f";
+                        cnt = DEFINE.MAX_FURNITYRE_CNT;
+                        break;
+                }
+                int iIdx = Utils.RandomRange(0, cnt);
+                while (GLOBAL.iPetIdx.Contains(iIdx))
+                {
+                    iIdx = Utils.RandomRange(0, cnt);
+                }
+                GameObject newItem = Utils.LoadHousingPrefab(GLOBAL.showHousingType, iIdx);
+                newItem.transform.position = Vector3.left * 100;
+
+                Sprite sprite = (Sprite)Resources.Load(sPath + Utils.formatNumber4(iIdx), typeof(Sprite));
+
+				AdmobMgr.showReward(() => {
+					RetryForReward(newItem, iIdx);
+					gObjImg[(int)GLOBAL.showHousingType].GetComponent<Image>().sprite = sprite;
+
+                    if(AdmobMgr.Inst.canShowRewardAd())
+                    {
+                        fillAvailableButtonSet.SetActive(true);
+                        fillUnavailableButtonSet.SetActive(false);
+                    }
+                    else
+                    {
+                        fillAvailableButtonSet.SetActive(false);
+                        fillUnavailableButtonSet.SetActive(true);
+                    }
+				});
+            }
+            else
+            {
+                fillAvailableButtonSet.SetActive(false);
+                fillUnavailableButtonSet.SetActive(true);
+            }
+        }
+
+    }
+
+}

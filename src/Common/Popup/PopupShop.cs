@@ -1,0 +1,78 @@
+using BO.Global;
+using BO.Manager;
+using ELNOVO.Platform;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Common.Popup
+{
+    public class PopupShop : Common.Popup.BasePopup
+    {
+        public Text[] tPrice;
+
+        public override void OnShowPopup(bool callback)
+        {
+            base.OnShowPopup(callback);
+
+        }
+        
+        public override void OnHidePopup(bool callback)
+        {
+            base.OnHidePopup(callback);
+        }
+
+        public override void OnHidePopupNow(bool callback)
+        {
+            base.OnHidePopupNow(callback);
+        }
+
+        public override void OnUpdatePopup()
+        {
+            base.OnUpdatePopup();
+        }
+
+        public override void OnSetPopupData()
+        {
+            base.OnSetPopupData();
+            ShowDelegate = new OnDelegateShowCallBack(OnShowCallBack);
+            HideDelegate = new OnDelegateShowCallBack(OnHideCallBack);
+            this.m_Trans.localPosition = DEFINE.STARTPOS;
+            this.gameObject.SetActive(false);
+        }
+
+        public override void OnSetPopupButton()
+        {
+            base.OnSetPopupButton();
+        }
+
+        private void OnShowCallBack()
+        {
+
+        }
+
+        private void OnHideCallBack()
+        {
+            this.m_Trans.localPosition = DEFINE.STARTPOS;
+            this.gameObject.SetActive(false);
+        }
+
+        //창 닫기
+        public void TouchClose()
+        {
+            Debug.Log("TouchClose");
+            if (GLOBAL.bTouch)
+            {
+                GLOBAL.bTouch = false;
+                SoundMgr.Inst.PlaySFX(SOUND.SFX_BTN0);
+                PopupMgr.Inst.HidePopup();
+            }
+        }
+
+        //코인 구입
+        public void TouchBuyCoin(int _idx)
+        {
+            Debug.Log("TouchBuyCoin : " + _idx);
+            IapManager.Inst.BuyConsumable(_idx);
+        }
+    }
+}

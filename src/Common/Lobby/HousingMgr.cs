@@ -2,8 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using HedgehogTeam.EasyTouch;
-using BO.Global;
-using BO.util;
+using ELNOVO.Global;
+using ELNOVO.util;
 
 namespace Common.Lobby
 {

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
 using ELNOVO;
-using BO.Global;
+using ELNOVO.Global;
 using ELNOVO.Platform;
-using BO.Manager;
+using ELNOVO.Manager;
 using Common.Popup;
 using Common.Tuto;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using ELNOVO;
-using BO.Global;
+using ELNOVO.Global;
 
 namespace Common.Popup
 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ELNOVO;
-using BO.Global;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.Manager;
 
 namespace Common.Popup
 {

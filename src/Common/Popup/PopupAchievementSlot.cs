@@ -1,12 +1,7 @@
-using BO.Global;
-using BO.Manager;
-using BO.util;
-using Common.Game;
-using Common.Game.Klondike;
-using Common.GDD;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.util;
 using Common.Lobby;
-using Common.Style.Portrait;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using static ELNOVO.Global.DEFINE;

@@ -1,13 +1,8 @@
-using BO.Global;
-using BO.Manager;
-using BO.SDateTime;
-using Common.Fsm;
-using Common.Game;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.Platform;
 using Common.Lobby;
 using Common.Popup;
-using Common.Style.Portrait;
-using DanielLochner.Assets.SimpleScrollSnap;
-using LorneLor.Utility;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
-using BO.Global;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.Manager;
 using ELNOVO.Platform;
-using Common.Game.Klondike;
 using UnityEngine;
 using UnityEngine.UI;
 using static ELNOVO.Global.DEFINE;

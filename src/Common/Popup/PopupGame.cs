@@ -1,10 +1,7 @@
-using BO.Global;
-using BO.Manager;
-using BO.util;
-using Common.Game;
-using Common.GDD;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.util;
 using Common.Lobby;
-using Common.Style.Portrait;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

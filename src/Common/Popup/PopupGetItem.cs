@@ -1,11 +1,8 @@
-using BO.Global;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.Manager;
 using ELNOVO.Platform;
-using BO.util;
-using Common.Game;
-using Common.GDD;
+using ELNOVO.util;
 using Common.Lobby;
-using Common.Style.Portrait;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using BO.Global;
-using BO.Manager;
-using BO.util;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.util;
 
 namespace Common.Popup
 {

@@ -1,10 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using BO.Global;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.Manager;
 using ELNOVO.Platform;
-using BO.util;
+using ELNOVO.util;
 
 namespace Common.Popup
 {

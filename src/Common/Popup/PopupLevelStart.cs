@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using BO.Global;
-using BO.Manager;
-using BO.util;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.util;
 
 using MEC;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BO.Global;
-using BO.util;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.util;
+using ELNOVO.Manager;
 using UnityEngine;
 
 namespace Common.Popup

@@ -1,5 +1,5 @@
-using BO.Global;
-using BO.Manager;
+using ELNOVO.Global;
+using ELNOVO.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 

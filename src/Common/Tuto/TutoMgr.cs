@@ -1,6 +1,6 @@
 using UnityEngine;
-using BO.Manager;
-using BO.Global;
+using ELNOVO.Manager;
+using ELNOVO.Global;
 using GoogleMobileAds.Api;
 using ELNOVO.Platform;
 

@@ -13,6 +13,7 @@ namespace ELNOVO.Logo
         void Start()
         {
             Global.GLOBAL.bLoadEnd = true;
+            StartCoroutine("GoMain");
         }
 
         private IEnumerator GoMain()

@@ -31,7 +31,7 @@ namespace Example
             }
         }
 
-        // One command; a frame runs after it.
+        // One command; two frames run after it, so that a scene it loads has started.
         public static void Run(string line)
         {
             string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -48,7 +48,7 @@ namespace Example
                 case "show": Show(); break;
                 default: Engine.Print("commands: tap <Class>[#n] <Method> [arg], wait <seconds>, swipe <x0> <y0> <x1> <y1>, pinch <in|out> <amount>, show"); break;
             }
-            Engine.Frame(Step);
+            Wait(2 * Step);
         }
 
         private static float Num(string s)

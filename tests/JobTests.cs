@@ -243,7 +243,9 @@ namespace Tests
             Play(0);
             Run("tap PopupMgr ShowPopup SLIDE_LEVEL_CLEAR", "tap PopupLevelClear TouchHome");
             Assert.True(HousingMgr.Inst.gHousingNoti.activeSelf);
-            Run("tap LobbyMgr TouchHousing", "tap PopupHousingSlot TouchActive");
+            Run("tap LobbyMgr TouchHousing");
+            Assert.True(Find<PopupHousingSlot>().slots[(int)DEFINE.SLOT_TYPE.SLOT_UNLOCK].activeSelf);
+            Run("tap PopupHousingSlot TouchActive");
             Assert.Equal(1, GLOBAL.iHousingHave[0]);
             Assert.Same(HousingMgr.Inst.gRoom.transform, HousingMgr.Inst.RoomList[0].transform.parent);
             Assert.NotNull(Find<PopupGetItem>());
@@ -364,7 +366,7 @@ namespace Tests
             Quaternion spun = spin.localRotation;
             Assert.Equal((0.5f, 0.25f), (scale.localScale.x, scale.localScale.y));
             Assert.Equal(1f, still.rotation.w, 4);
-            Assert.NotEqual(Quaternion.identity, random.rotation);
+            Assert.NotEqual(parent.transform.rotation, random.rotation);
             Run("wait 0.3");
             Assert.NotEqual(spun, spin.localRotation);
             Assert.DoesNotContain(self.gameObject, Engine.Objects);

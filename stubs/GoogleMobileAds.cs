@@ -67,8 +67,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class AdSize
@@ -201,7 +199,7 @@ namespace GoogleMobileAds.Api
                 loaded = false;
                 Engine.Print("[ad] rewarded video shown");
                 OnAdStarted?.Invoke(this, EventArgs.Empty);
-                OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+                OnAdRewarded?.Invoke(this, new Reward());
                 Close();
             }
         }

@@ -24,7 +24,7 @@ namespace MEC
         private static readonly List<Running> running = new List<Running>();
         private static int lastId;
 
-        public static float LocalTime { get { return Time.time; } }
+        private static float LocalTime { get { return Time.time; } }
 
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine)
         {

@@ -76,7 +76,7 @@ namespace UnityEngine
             Time.time = (float)now;
             foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
             {
-                if (b.enabledNow && !b.started)
+                if (b.enabledNow)
                 {
                     b.started = true;
                     b.Send("Start");
@@ -212,7 +212,7 @@ namespace UnityEngine
                 b.awoken = true;
                 b.Send("Awake");
             }
-            if (!b.enabledNow && b.gameObject.activeInHierarchy && !b.gameObject.destroyed)
+            if (!b.enabledNow && b.gameObject.activeInHierarchy)
             {
                 b.enabledNow = true;
                 b.Send("OnEnable");

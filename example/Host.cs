@@ -39,16 +39,29 @@ namespace Example
             {
                 return;
             }
-            switch (w[0])
+            try
             {
-                case "tap": Tap(w[1], w[2], w.Skip(3).ToArray()); break;
-                case "wait": Wait(Num(w[1])); break;
-                case "swipe": EasyTouch.Swipe(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); break;
-                case "pinch": EasyTouch.Pinch(w[1] == "in", Num(w[2])); break;
-                case "show": Show(); break;
-                default: Engine.Print("commands: tap <Class>[#n] <Method> [arg], wait <seconds>, swipe <x0> <y0> <x1> <y1>, pinch <in|out> <amount>, show"); break;
+                switch (w[0])
+                {
+                    case "tap": Tap(w[1], w[2], w.Skip(3).ToArray()); break;
+                    case "wait": Wait(Num(w[1])); break;
+                    case "swipe": EasyTouch.Swipe(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4])); break;
+                    case "pinch": EasyTouch.Pinch(w[1] == "in", Num(w[2])); break;
+                    case "back": Engine.PressKey(KeyCode.Escape); break;
+                    case "show": Show(); break;
+                    default: Usage(); break;
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
+            {
+                Usage();     // a command that can't be read
             }
             Wait(2 * Step);
+        }
+
+        private static void Usage()
+        {
+            Engine.Print("commands: tap <Class>[#n] <Method> [arg], wait <seconds>, swipe <x0> <y0> <x1> <y1>, pinch <in|out> <amount>, back, show");
         }
 
         private static float Num(string s)
@@ -81,7 +94,8 @@ namespace Example
             }
         }
 
-        // The screen: the scene, and each active object with its Text.
+        // The screen: the scene, and each active object with its Text, and what differs from the default:
+        // an Image's sprite, colour and fill, the local position and scale.
         private static void Show()
         {
             Engine.Print("scene: " + Engine.SceneName);
@@ -98,11 +112,23 @@ namespace Example
                 return;
             }
             Text text = t.gameObject.GetComponent<Text>();
-            Engine.Print(new string(' ', depth * 2) + t.gameObject.name + (text != null ? ": " + text.text : ""));
+            Image image = t.gameObject.GetComponent<Image>();
+            string line = new string(' ', depth * 2) + t.gameObject.name + (text != null ? ": " + text.text : "");
+            if (image != null && image.sprite != null) line += "  sprite " + image.sprite.name;
+            if (image != null && !image.color.Equals(Color.white)) line += "  colour " + Nums(image.color.r, image.color.g, image.color.b, image.color.a);
+            if (image != null && image.fillAmount != 1) line += "  fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture);
+            if (!t.localPosition.Equals(Vector3.zero)) line += "  position " + Nums(t.localPosition.x, t.localPosition.y, t.localPosition.z);
+            if (!t.localScale.Equals(Vector3.one)) line += "  scale " + Nums(t.localScale.x, t.localScale.y, t.localScale.z);
+            Engine.Print(line);
             for (int i = 0; i < t.childCount; i++)
             {
                 Show(t.GetChild(i), depth + 1);
             }
+        }
+
+        private static string Nums(params float[] values)
+        {
+            return "(" + string.Join(", ", values.Select(v => v.ToString("0.###", CultureInfo.InvariantCulture))) + ")";
         }
     }
 }

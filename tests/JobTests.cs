@@ -71,7 +71,9 @@ namespace Tests
         [Fact]
         public void Job04_Settings_TogglesSavedAndLinksOpen()
         {
+            AudioClip Music() => Field<AudioSource>(SoundMgr.Inst, "bgmSource").clip;
             Start();
+            Assert.Equal("Sound/" + SOUND.BGM_LOBBY, Music().name);
             Run("tap LobbyMgr TouchConfig", "tap PopupConfig TouchBgm", "tap PopupConfig TouchSfx", "tap PopupConfig TouchRate", "tap PopupConfig TouchMoregame");
             PopupConfig config = Find<PopupConfig>();
             Assert.True(config.gBgm[0].activeSelf && !config.gBgm[1].activeSelf && config.gSfx[0].activeSelf && !config.gSfx[1].activeSelf);
@@ -80,6 +82,7 @@ namespace Tests
             GLOBAL.bBGM = GLOBAL.bSFX = true;
             Start();
             Assert.False(GLOBAL.bBGM || GLOBAL.bSFX);
+            Assert.Null(Music());
             Run("tap LobbyMgr TouchConfig", "tap PopupConfig TouchBgm");
             Assert.Contains("[sound] play Sound/" + SOUND.BGM_LOBBY + " (loop)", Output);
         }
@@ -96,6 +99,9 @@ namespace Tests
                 new[] { "klondike", "spider", "tripeaks" }.SelectMany(g => new[] { g + "GamesText", g + "WinsText" }).Select(t => Field<Text>(game, t).text));
             Run("tap PopupGame TouchGoLevel 2");
             Assert.Equal((DEFINE.GAMETYPE.TRIPEAK, Enums.GameScenes.Tripeaks, "TripeaksSolitaire"), (GLOBAL.gameType, GameManager.Instance.GameType, Engine.SceneName));
+            Run("tap PopupDifficulty TouchDifficulty 0", "tap PopupMgr ShowPopup POPUP_RETURN_HOME", "tap PopupReturnHome OnClickYes");
+            Start();
+            Assert.Equal(8, GLOBAL.Records.iGamesPlayed[2]);
         }
 
         [Fact]
@@ -211,10 +217,10 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_Quit_ClosesApplication()
+        public void Job12_Quit_BackKeyOpensQuitThatClosesApplication()
         {
             Start();
-            Run("tap PopupMgr ShowPopup POPUP_QUIT", "tap PopupQuit TouchQuit");
+            Run("back", "tap PopupQuit TouchQuit");
             Assert.True(Printed("[app] quit") && Engine.QuitRequested);
         }
 

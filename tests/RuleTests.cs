@@ -376,7 +376,7 @@ namespace Tests
             Start();
             Run("tap LobbyMgr TouchConfig");
             Run("tap LobbyMgr TouchShop", "tap LobbyMgr TouchHousing", "tap LobbyMgr TouchDaily", "tap LobbyMgr TouchGame",
-                "tap LobbyMgr TouchAchive", "tap LobbyMgr TouchLike", "tap LobbyMgr TouchShare 1");
+                "tap LobbyMgr TouchAchive", "tap LobbyMgr TouchLike", "tap LobbyMgr TouchShare 1", "back");
             Assert.Equal(1, Engine.Objects.Count(o => o.GetComponent<BasePopup>() != null));
             Assert.Empty(Field<List<DEFINE.POPUP>>(PopupMgr.Inst, "m_RevPopupList"));
             Assert.DoesNotContain(Output, l => l.StartsWith("[link]") || l.StartsWith("[share]"));

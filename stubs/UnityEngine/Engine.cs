@@ -50,6 +50,12 @@ namespace UnityEngine
             PlayerPrefs.Open(path);
         }
 
+        // A key held down for the next frame only.
+        public static void PressKey(KeyCode key)
+        {
+            Input.keyDown = key;
+        }
+
         // The objects of the scene on screen, roots in the order they were made.
         public static IEnumerable<GameObject> SceneRoots()
         {
@@ -90,6 +96,7 @@ namespace UnityEngine
             {
                 if (b.enabledNow && b.started) b.Send("Update");
             }
+            Input.keyDown = null;
             foreach (Coroutine co in coroutines.ToList())
             {
                 if (co.done || co.owner.gameObject.destroyed || !co.owner.gameObject.activeInHierarchy)
@@ -125,6 +132,7 @@ namespace UnityEngine
             pendingScene = null;
             SceneName = null;
             QuitRequested = false;
+            Input.keyDown = null;
             now = 0;
             Time.time = 0;
             MEC.Timing.Reset();

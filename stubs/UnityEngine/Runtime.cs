@@ -41,9 +41,22 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
+    public enum KeyCode
+    {
+        Escape,     // the Android back key
+    }
+
     public static class Input
     {
         public static bool multiTouchEnabled { get; set; }
+
+        // the key the host pressed, for the one frame that runs next
+        internal static KeyCode? keyDown;
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return keyDown == key;
+        }
     }
 
     public static class Resources

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ELNOVO.Global;
+using Common.Popup;
 
 namespace ELNOVO.Manager
 {
@@ -14,8 +15,20 @@ namespace ELNOVO.Manager
             DontDestroyOnLoad(gameObject);
         }
 
+        void Update()
+        {
+            // the back key (Android): in the lobby, with no popup open, ask to quit
+            if (Input.GetKeyDown(KeyCode.Escape) && GLOBAL.CurrentSceneIdx == DEFINE.SCENE.LOBBY && !GLOBAL.bPopupShow)
+            {
+                PopupMgr.Inst.ShowPopup(DEFINE.POPUP.POPUP_QUIT);
+            }
+        }
+
         public void ChangeScene(DEFINE.SCENE scene)
         {
+            // what the scene being left changed is kept
+            DataMgr.Inst.SaveData();
+
             GLOBAL.PreviousSceneIdx = GLOBAL.CurrentSceneIdx;
             GLOBAL.CurrentSceneIdx = scene;
             GLOBAL.CurrentSceneName = DEFINE.SCENE_NAME[(int)scene];
@@ -26,6 +39,12 @@ namespace ELNOVO.Manager
 
             Debug.Log("ChangeScene : " + GLOBAL.CurrentSceneName);
             SceneManager.LoadScene(GLOBAL.CurrentSceneName);
+
+            // the new scene's music, as PopupConfig.TouchBgm chooses it
+            SoundMgr.Inst.PlayBGM(scene == DEFINE.SCENE.KLONDIKE ? SOUND.BGM_GAME1
+                : scene == DEFINE.SCENE.SPIDER ? SOUND.BGM_GAME2
+                : scene == DEFINE.SCENE.TRIPEAKS ? SOUND.BGM_GAME3
+                : SOUND.BGM_LOBBY);
         }
     }
 }

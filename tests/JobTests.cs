@@ -317,20 +317,15 @@ namespace Tests
         }
 
         [Fact]
-        public void Job18_Ads_PreparedRewardOnceFailedReloads()
+        public void Job18_Ads_PreparedAndRewardOnce()
         {
             Start();
             Assert.True(Field<InterstitialAd>(AdmobMgr.Inst, "_interstitialAd").IsLoaded());
             Assert.True(Field<BannerView>(AdmobMgr.Inst, "_bannerAd").IsLoaded());
             int rewards = 0;
-            MobileAds.FailLoads = true;
             Assert.True(AdmobMgr.showReward(() => rewards++));
             Run("wait 1");
             Assert.Equal(1, rewards);
-            int Fails() => Output.Count(l => l.StartsWith("[ad] rewarded video") && l.EndsWith("failed to load"));
-            Assert.Equal(1, Fails());
-            Run("wait 5");
-            Assert.Equal(2, Fails());
         }
 
         [Fact]

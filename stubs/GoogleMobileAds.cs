@@ -1,6 +1,7 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api): no ad is fetched or shown. An ad loads on the
 // next frame, or fails to while MobileAds.FailLoads is set (for tests); a shown rewarded video is
-// started, rewards and closes at once; a shown interstitial closes at once.
+// started, rewards and closes at once, or closes unwatched with no reward while MobileAds.SkipVideos
+// is set (for tests); a shown interstitial closes at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,7 @@ namespace GoogleMobileAds.Api
     public static class MobileAds
     {
         public static bool FailLoads;
+        public static bool SkipVideos;
         private static readonly List<Action> loads = new List<Action>();
 
         public static void Initialize(string appId)
@@ -36,6 +38,7 @@ namespace GoogleMobileAds.Api
         internal static void Reset()
         {
             FailLoads = false;
+            SkipVideos = false;
             loads.Clear();
             RewardBasedVideoAd.instance = null;
         }
@@ -199,7 +202,10 @@ namespace GoogleMobileAds.Api
                 loaded = false;
                 Engine.Print("[ad] rewarded video shown");
                 OnAdStarted?.Invoke(this, EventArgs.Empty);
-                OnAdRewarded?.Invoke(this, new Reward());
+                if (!MobileAds.SkipVideos)
+                {
+                    OnAdRewarded?.Invoke(this, new Reward());
+                }
                 Close();
             }
         }

@@ -150,6 +150,8 @@ namespace Tests
             Assert.Equal((1, Enums.ModeGame.Hard), (GLOBAL.Records.iGamesPlayed[1], GameManager.Instance.GetModeGame()));
             Assert.InRange(GamePlay.Instance.iPlayTime, 2, 4);
             Assert.Contains("[analytics] onGameStart game=1 difficulty=2 daily=False", Output);
+            Run("tap PopupMgr ShowPopup POPUP_DIFFICULTY", "tap PopupDifficulty TouchDifficulty 2", "wait 3");     // a second game in the scene: one timer
+            Assert.InRange(GamePlay.Instance.iPlayTime, 2, 4);
         }
 
         [Fact]
@@ -245,6 +247,8 @@ namespace Tests
             Run("tap LobbyMgr TouchHousing");
             Assert.Equal("1", Find<PopupHousingSlot>().tUnlockLv.text);
             Assert.True(Find<PopupHousingSlot>().slots[(int)DEFINE.SLOT_TYPE.SLOT_LOCK].activeSelf);
+            Run("tap PopupHousing TouchFuniture");
+            Assert.True(!Find<PopupHousing>().gFurnitures[0].activeSelf && Find<PopupHousing>().gPets[0].activeSelf);
             Run("tap PopupHousing TouchClose");
             Play(0);
             Run("tap PopupMgr ShowPopup SLIDE_LEVEL_CLEAR", "tap PopupLevelClear TouchHome");
@@ -257,6 +261,7 @@ namespace Tests
             Assert.NotNull(Find<PopupGetItem>());
             Run("tap PopupGetItem TouchClose", "tap LobbyMgr TouchHousing", "tap PopupHousing TouchPet");
             Assert.True(Find<PopupHousingSlot>(1).gLvBtn.activeSelf);
+            Assert.True(!Find<PopupHousing>().gPets[0].activeSelf && Find<PopupHousing>().gFurnitures[0].activeSelf);
             Run("tap PopupHousingSlot#1 TouchActive");
             Assert.Equal(DEFINE.HOUSING_TYPE.HOUSING_PET, GLOBAL.showHousingType);
             Start();
@@ -278,6 +283,11 @@ namespace Tests
             Assert.NotSame(first, HousingMgr.Inst.RoomList[0]);
             Assert.Equal(GLOBAL.iShowHousingIdx, GLOBAL.iRoomIdx[0]);
             Assert.Equal("Housing/Img/Img_Room/r" + GLOBAL.iShowHousingIdx.ToString("D4"), img.sprite.name);
+            for (int i = 0, owned = GLOBAL.iRoomIdx[0]; i < 150; i++, owned = GLOBAL.iRoomIdx[0])     // never the room owned
+            {
+                Run("tap PopupGetItem TouchRetry");
+                Assert.NotEqual(owned, GLOBAL.iRoomIdx[0]);
+            }
             Run("tap PopupGetItem TouchClose");
             Assert.Contains(Engine.Objects, o => o.name == "Eff_Room(Clone)");
             Assert.Contains("[analytics] onMakeRoom type=0 count=1", Output);
@@ -295,6 +305,8 @@ namespace Tests
             Assert.Equal(0.2f, room.localScale.x, 3);
             Run("pinch out 1000");
             Assert.Equal(1f, room.localScale.x, 3);
+            Assert.Equal(2f, room.position.x, 3);     // back where the swipe left it
+            Assert.Equal(-1f, room.position.y, 3);
         }
 
         [Fact]
@@ -326,6 +338,9 @@ namespace Tests
             Assert.True(AdmobMgr.showReward(() => rewards++));
             Run("wait 1");
             Assert.Equal(1, rewards);
+            MobileAds.SkipVideos = true;     // closed before its end
+            Assert.True(AdmobMgr.showReward(() => rewards++));
+            Assert.Equal(1, rewards);
         }
 
         [Fact]
@@ -334,7 +349,10 @@ namespace Tests
             Start();
             Run("tap LobbyMgr TouchLike", "tap LobbyMgr TouchShareOnOff");
             Assert.Contains("[link] " + URLs.FACEBOOK, Output);
-            Assert.Contains("[share] I have 0 stars in Solitaire! " + URLs.RATE_AND, Output);
+            Assert.True(Lobby.gShareTooltip.activeSelf);
+            Run("tap LobbyMgr TouchShare 0");
+            Assert.Equal(new[] { "[share] I have 0 stars in Solitaire! " + URLs.RATE_AND }, Output.Where(l => l.StartsWith("[share]")));
+            Assert.False(Lobby.gShareTooltip.activeSelf);
         }
 
         [Fact]

@@ -147,6 +147,7 @@ namespace Common.Lobby
         {
             // Pinching amount
             float fPinch = Time.deltaTime * gesture.deltaPinch / 10;
+            float fScale = gRoom.transform.localScale.x;
 
             // Doing the scale operation
             Vector3 m = new Vector3((gRoom.transform.localScale.x - fPinch),
@@ -162,8 +163,8 @@ namespace Common.Lobby
 
             gRoom.transform.localScale = m;
 
-            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x,
-                gRoom.transform.position.y * m.y,
+            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x / fScale,
+                gRoom.transform.position.y * m.y / fScale,
                 gRoom.transform.position.z);
         }
 
@@ -172,6 +173,7 @@ namespace Common.Lobby
         {
             // Pinching amount
             float fPinch = -(Time.deltaTime * gesture.deltaPinch / 10);
+            float fScale = gRoom.transform.localScale.x;
 
             // Doing the scale operation
             Vector3 m = new Vector3((gRoom.transform.localScale.x - fPinch),
@@ -187,8 +189,8 @@ namespace Common.Lobby
 
             gRoom.transform.localScale = m;
 
-            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x,
-                gRoom.transform.position.y * m.y,
+            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x / fScale,
+                gRoom.transform.position.y * m.y / fScale,
                 gRoom.transform.position.z);
         }
 

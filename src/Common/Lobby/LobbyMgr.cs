@@ -182,7 +182,7 @@ namespace Common.Lobby
                 return;
             }
 
-            SocialMgr.Inst.Share(0);
+            gShareTooltip.SetActive(!gShareTooltip.activeSelf);
         }
 
         public void TouchShare(int _iIdx)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.Platform;
@@ -168,32 +169,35 @@ namespace Common.Popup {
                 // work random
                 int cnt = 0;
                 string sPath = string.Empty;
+                List<int> iHaveIdx = null;
                 switch (GLOBAL.showHousingType)
                 {
                     case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
                         sPath = "Housing/Img/Img_Room/r";
                         cnt = DEFINE.MAX_HOUSING_CNT;
+                        iHaveIdx = GLOBAL.iRoomIdx;
                         break;
                     case DEFINE.HOUSING_TYPE.HOUSING_PET:
                         sPath = "Housing/Img/Img_Pet/c";
                         cnt = DEFINE.MAX_PET_CNT;
+                        iHaveIdx = GLOBAL.iPetIdx;
                         break;
                     case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
                         sPath = "Housing/Img/Img_Furniture/f";
                         cnt = DEFINE.MAX_FURNITYRE_CNT;
+                        iHaveIdx = GLOBAL.iFurnitureIdx;
                         break;
                 }
                 int iIdx = Utils.RandomRange(0, cnt);
-                while (GLOBAL.iPetIdx.Contains(iIdx))
+                while (iHaveIdx.Contains(iIdx))
                 {
                     iIdx = Utils.RandomRange(0, cnt);
                 }
-                GameObject newItem = Utils.LoadHousingPrefab(GLOBAL.showHousingType, iIdx);
-                newItem.transform.position = Vector3.left * 100;
-
                 Sprite sprite = (Sprite)Resources.Load(sPath + Utils.formatNumber4(iIdx), typeof(Sprite));
 
 				AdmobMgr.showReward(() => {
+                    GameObject newItem = Utils.LoadHousingPrefab(GLOBAL.showHousingType, iIdx);
+                    newItem.transform.position = Vector3.left * 100;
 					RetryForReward(newItem, iIdx);
 					gObjImg[(int)GLOBAL.showHousingType].GetComponent<Image>().sprite = sprite;
 

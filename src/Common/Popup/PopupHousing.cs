@@ -120,21 +120,21 @@ namespace Common.Popup {
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_PET:
                     gPetSlot[0].SetSlot(DEFINE.HOUSING_TYPE.HOUSING_PET, DEFINE.SLOT_TYPE.SLOT_LOCK);
-                    for (int i = 0; i < gFurnitures.Length; ++i)
+                    for (int i = 0; i < gPets.Length; ++i)
                     {
                         if (!GLOBAL.iPetIdx.Contains(i))
                         {
-                            gFurnitures[i].SetActive(false);
+                            gPets[i].SetActive(false);
                         }
                     }
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
                     gFurnitureSlot[0].SetSlot(DEFINE.HOUSING_TYPE.HOUSING_FURNITURE, DEFINE.SLOT_TYPE.SLOT_LOCK);
-                    for (int i = 0; i < gPets.Length; ++i)
+                    for (int i = 0; i < gFurnitures.Length; ++i)
                     {
                         if (!GLOBAL.iFurnitureIdx.Contains(i))
                         {
-                            gPets[i].SetActive(false);
+                            gFurnitures[i].SetActive(false);
                         }
                     }
                     break;

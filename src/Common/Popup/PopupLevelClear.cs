@@ -177,6 +177,7 @@ namespace Common.Popup
                         iCoin *= 2;
                         tStar.text = iStar.ToString();
                         tCoin.text = iCoin.ToString();
+                        iMulti = 2;
                         tCnt.text = iMulti.ToString();
                     });
 

@@ -24,13 +24,15 @@ namespace Common.Popup
 		public GameObject[] _gText;
 		public GameObject[] _gImage;
 
+		private CoroutineHandle closeHandle;
+
 		public override void OnShowPopup(bool callback)
 		{
 			base.OnShowPopup(callback);
 
 			tLevel.text = "Level "+ (GLOBAL.iSelectLevel + 1).ToString();
 
-			Timing.RunCoroutine(Close());
+			closeHandle = Timing.RunCoroutine(Close());
 
 			for(int i=0; i<3; i++)
 			{
@@ -47,6 +49,7 @@ namespace Common.Popup
 		}
 		public override void OnHidePopup(bool callback)
 		{
+			Timing.KillCoroutines(closeHandle);
 			base.OnHidePopup(callback);
 		}
 		public override void OnHidePopupNow(bool callback)

@@ -164,7 +164,7 @@ namespace Common.Popup
 				DEFINE.POPUP popupIdx = m_RevPopupList[0];
 
 				ShowPopup(popupIdx, true);
-				this.m_RevPopupList.Clear();
+				this.m_RevPopupList.Remove(popupIdx);
 			}
 		}
 	}

@@ -19,6 +19,7 @@ namespace ELNOVO.Manager
         public void StartTiming()
         {
             iPlayTime = 0;
+            StopTimingHandle();
             timingHandle = Timing.RunCoroutine(PlayTiming());
         }
 

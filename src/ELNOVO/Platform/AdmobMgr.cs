@@ -94,7 +94,7 @@ namespace ELNOVO.Platform
                 _interstitialAd = new InterstitialAd(_currentInterstitialAdUnitID);
                 _interstitialAd.OnAdLoaded += onInterstitialAdLoaded;
                 _interstitialAd.OnAdFailedToLoad += onInterstitialAdLoadFailed;
-                AdRequest req = new AdRequest.Builder().Build();
+                AdRequest req = new AdRequest.Builder().AddExtra("npa", "1").Build();
                 registerTestDevices(req);
 
                 _interstitialAd.LoadAd(req);
@@ -110,7 +110,7 @@ namespace ELNOVO.Platform
                 Debug.Log("Preparing banner ad... ");
 
                 _bannerAd = new BannerView(_currentBannerAdUnitID, AdSize.Banner, AdPosition.Bottom);
-                AdRequest req = new AdRequest.Builder().Build();
+                AdRequest req = new AdRequest.Builder().AddExtra("npa", "1").Build();
                 registerTestDevices(req);
 
                 _bannerAd.LoadAd(req);
@@ -136,7 +136,7 @@ namespace ELNOVO.Platform
                     _rewardAdEventListening = true;
                 }
 
-                AdRequest req = new AdRequest.Builder().Build();
+                AdRequest req = new AdRequest.Builder().AddExtra("npa", "1").Build();
                 registerTestDevices(req);
                 _rewardAd.LoadAd(req, _currentRewardAdUnitID);
                 _rewardAdLoadStarted = true;
@@ -250,7 +250,6 @@ namespace ELNOVO.Platform
             Debug.Log("An reward ad is ended");
             if (rewardVideoEnded != null)
             {
-                rewardVideoEnded();
                 rewardVideoEnded = null;
             }
             prepareRewardVideo();

@@ -25,7 +25,7 @@ namespace Common.Lobby
         // funiture
         public List<GameObject> FunitureList;
 
-        Vector3 deltaPosition;
+        Vector3 lastTouchPosition;
         int fingerIndex = 0;
         private bool bMin;
 
@@ -115,16 +115,16 @@ namespace Common.Lobby
         {
             Vector3 v3pos = gesture.GetTouchToWorldPoint(5);
 
-            gRoom.transform.position = new Vector3(gRoom.transform.position.x + (v3pos - deltaPosition).x,
-                gRoom.transform.position.y + (v3pos - deltaPosition).y,
+            gRoom.transform.position = new Vector3(gRoom.transform.position.x + (v3pos - lastTouchPosition).x,
+                gRoom.transform.position.y + (v3pos - lastTouchPosition).y,
                 gRoom.transform.position.z);
-            deltaPosition = v3pos;
+            lastTouchPosition = v3pos;
         }
 
         // On Swipe start event
         void On_SwipeStart(Gesture gesture)
         {
-            deltaPosition = gesture.GetTouchToWorldPoint(5);
+            lastTouchPosition = gesture.GetTouchToWorldPoint(5);
         }
 
         // On Swipe end event
@@ -150,21 +150,21 @@ namespace Common.Lobby
             float fScale = gRoom.transform.localScale.x;
 
             // Doing the scale operation
-            Vector3 m = new Vector3((gRoom.transform.localScale.x - fPinch),
+            Vector3 v3Scale = new Vector3((gRoom.transform.localScale.x - fPinch),
                 (gRoom.transform.localScale.y - fPinch),
                 (gRoom.transform.localScale.z - fPinch));
 
-            if(m.x < 0.2f)
+            if(v3Scale.x < 0.2f)
             {
-                m.x = 0.2f;
-                m.y = 0.2f;
-                m.z = 0.2f;
+                v3Scale.x = 0.2f;
+                v3Scale.y = 0.2f;
+                v3Scale.z = 0.2f;
             }
 
-            gRoom.transform.localScale = m;
+            gRoom.transform.localScale = v3Scale;
 
-            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x / fScale,
-                gRoom.transform.position.y * m.y / fScale,
+            gRoom.transform.position = new Vector3(gRoom.transform.position.x * v3Scale.x / fScale,
+                gRoom.transform.position.y * v3Scale.y / fScale,
                 gRoom.transform.position.z);
         }
 
@@ -176,21 +176,21 @@ namespace Common.Lobby
             float fScale = gRoom.transform.localScale.x;
 
             // Doing the scale operation
-            Vector3 m = new Vector3((gRoom.transform.localScale.x - fPinch),
+            Vector3 v3Scale = new Vector3((gRoom.transform.localScale.x - fPinch),
                 (gRoom.transform.localScale.y - fPinch),
                 (gRoom.transform.localScale.z - fPinch));
 
-            if(m.x > 1f)
+            if(v3Scale.x > 1f)
             {
-                m.x = 1f;
-                m.y = 1f;
-                m.z = 1f;
+                v3Scale.x = 1f;
+                v3Scale.y = 1f;
+                v3Scale.z = 1f;
             }
 
-            gRoom.transform.localScale = m;
+            gRoom.transform.localScale = v3Scale;
 
-            gRoom.transform.position = new Vector3(gRoom.transform.position.x * m.x / fScale,
-                gRoom.transform.position.y * m.y / fScale,
+            gRoom.transform.position = new Vector3(gRoom.transform.position.x * v3Scale.x / fScale,
+                gRoom.transform.position.y * v3Scale.y / fScale,
                 gRoom.transform.position.z);
         }
 
@@ -243,24 +243,24 @@ namespace Common.Lobby
 
         public void GetEff(DEFINE.HOUSING_TYPE _type)
         {
-            GameObject newItem;
+            GameObject newEff;
             switch (_type)
             {
                 case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
                     gRoom.transform.position = GetRoomEffPosition(RoomList.Count - 1);
-                    newItem = Utils.LoadHousingEffPrefab(_type, RoomList[RoomList.Count - 1]);
+                    newEff = Utils.LoadHousingEffPrefab(_type, RoomList[RoomList.Count - 1]);
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_PET:
                     gRoom.transform.position = GetRoomEffPosition(ChaList.Count - 1);
-                    newItem = Utils.LoadHousingEffPrefab(_type, RoomList[ChaList.Count - 1]);
+                    newEff = Utils.LoadHousingEffPrefab(_type, RoomList[ChaList.Count - 1]);
                     break;
                 default:
                     gRoom.transform.position = GetRoomEffPosition(FunitureList.Count - 1);
-                    newItem = Utils.LoadHousingEffPrefab(_type, RoomList[FunitureList.Count - 1]);
+                    newEff = Utils.LoadHousingEffPrefab(_type, RoomList[FunitureList.Count - 1]);
                     break;
             }
 
-            StartCoroutine(EndEff(newItem));
+            StartCoroutine(EndEff(newEff));
         }
 
         IEnumerator EndEff(GameObject _go)

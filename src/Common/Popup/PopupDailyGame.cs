@@ -24,13 +24,13 @@ namespace Common.Popup {
         public override void OnShowPopup(bool callback)
         {
             base.OnShowPopup(callback);
-            bool b = AdmobMgr.Inst.canShowRewardAd();
+            bool bCanShowAd = AdmobMgr.Inst.canShowRewardAd();
             klondikeDoneCheck.gameObject.SetActive(GLOBAL.DailyInfo.IsKlondikeDone);
-            this.shuffleBlockers[0].SetActive(!b || GLOBAL.DailyInfo.IsKlondikeDone);
+            this.shuffleBlockers[0].SetActive(!bCanShowAd || GLOBAL.DailyInfo.IsKlondikeDone);
             this.spiderDoneCheck.gameObject.SetActive(GLOBAL.DailyInfo.IsSpiderDone);
-            this.shuffleBlockers[1].SetActive(!b || GLOBAL.DailyInfo.IsSpiderDone);
+            this.shuffleBlockers[1].SetActive(!bCanShowAd || GLOBAL.DailyInfo.IsSpiderDone);
             this.tripeaksDoneCheck.gameObject.SetActive(GLOBAL.DailyInfo.IsTripeaksDone);
-            this.shuffleBlockers[2].SetActive(!b || GLOBAL.DailyInfo.IsTripeaksDone);
+            this.shuffleBlockers[2].SetActive(!bCanShowAd || GLOBAL.DailyInfo.IsTripeaksDone);
         }
 
         /// <summary>

@@ -26,8 +26,8 @@ namespace Common.Popup {
         {
             base.OnShowPopup(callback);
 
-            string s = string.Empty;
-            for (int i = 0; i < 3; i++)
+            string sPath = string.Empty;
+            for (int i = 0; i < (int)DEFINE.HOUSING_TYPE.NUM; i++)
             {
                 gObjImg[i].SetActive(false);
             }
@@ -35,16 +35,16 @@ namespace Common.Popup {
             switch (GLOBAL.showHousingType)
             {
                 case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
-                    s = "Housing/Img/Img_Room/r" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    sPath = "Housing/Img/Img_Room/r" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_PET:
-                    s = "Housing/Img/Img_Pet/c" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    sPath = "Housing/Img/Img_Pet/c" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
-                    s = "Housing/Img/Img_Furniture/f" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
+                    sPath = "Housing/Img/Img_Furniture/f" + Utils.formatNumber4(GLOBAL.iShowHousingIdx);
                     break;
             }
-            gObjImg[(int)GLOBAL.showHousingType].GetComponent<Image>().sprite = (Sprite)Resources.Load(s, typeof(Sprite));
+            gObjImg[(int)GLOBAL.showHousingType].GetComponent<Image>().sprite = (Sprite)Resources.Load(sPath, typeof(Sprite));
 
 			if(AdmobMgr.Inst.canShowRewardAd())
             {
@@ -146,13 +146,13 @@ namespace Common.Popup {
             switch (GLOBAL.showHousingType)
             {
                 case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
-                    Analytics.Inst.onMakeRoom(0, GLOBAL.iHousingHave[0]);
+                    Analytics.Inst.onMakeRoom((int)DEFINE.HOUSING_TYPE.HOUSING_ROOM, GLOBAL.iHousingHave[(int)DEFINE.HOUSING_TYPE.HOUSING_ROOM]);
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_PET:
-                    Analytics.Inst.onMakeRoom(1, GLOBAL.iHousingHave[1]);
+                    Analytics.Inst.onMakeRoom((int)DEFINE.HOUSING_TYPE.HOUSING_PET, GLOBAL.iHousingHave[(int)DEFINE.HOUSING_TYPE.HOUSING_PET]);
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
-                    Analytics.Inst.onMakeRoom(2, GLOBAL.iHousingHave[2]);
+                    Analytics.Inst.onMakeRoom((int)DEFINE.HOUSING_TYPE.HOUSING_FURNITURE, GLOBAL.iHousingHave[(int)DEFINE.HOUSING_TYPE.HOUSING_FURNITURE]);
                     break;
             }
         }

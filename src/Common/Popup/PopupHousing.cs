@@ -88,7 +88,7 @@ namespace Common.Popup {
 
         void SetView(int _idx)
         {
-            for(int i = 0; i < 3; ++i)
+            for(int i = 0; i < (int)DEFINE.HOUSING_TYPE.NUM; ++i)
             {
                 if(i == _idx)
                 {

@@ -31,7 +31,7 @@ namespace Common.Popup
 			housingType = _housingType;
 			slotType = _slotType;
 
-			for(int i=0; i<3; i++)
+			for(int i=0; i<(int)DEFINE.SLOT_TYPE.NUM; i++)
 			{
 				slots[i].SetActive(true);
 			}
@@ -113,7 +113,7 @@ namespace Common.Popup
 				break;
 			}
 
-			for(int i=0; i<3; i++)
+			for(int i=0; i<(int)DEFINE.SLOT_TYPE.NUM; i++)
 			{
 				if(i != (int)slotType)
 				{

@@ -23,7 +23,7 @@ namespace Common.Popup
 		public override void OnShowPopup(bool callback)
 		{
 			base.OnShowPopup(callback);
-			for(int i=0; i<3; i++)
+			for(int i=0; i<(int)DEFINE.GAMETYPE.NUM; i++)
 			{
 				if((int)GLOBAL.gameType == i)
 				{

@@ -34,7 +34,7 @@ namespace Common.Popup
 
 			closeHandle = Timing.RunCoroutine(Close());
 
-			for(int i=0; i<3; i++)
+			for(int i=0; i<(int)DEFINE.GAMETYPE.NUM; i++)
 			{
 				if((int)GLOBAL.gameType == i)
 				{

@@ -48,7 +48,7 @@ namespace ELNOVO.Manager
 
             GLOBAL.iStar = PlayerPrefs.GetInt(KEY_STAR, 0);
             GLOBAL.iCoin = long.Parse(PlayerPrefs.GetString(KEY_COIN, "0"));
-            GLOBAL.iGameLevel = LoadList(KEY_GAME_LEVEL, 3, 0).ToArray();
+            GLOBAL.iGameLevel = LoadList(KEY_GAME_LEVEL, (int)DEFINE.GAMETYPE.NUM, 0).ToArray();
 
             GameRecords records = new GameRecords();
             records.iGamesPlayed = LoadList(KEY_GAMES_PLAYED, records.iGamesPlayed.Length, 0).ToArray();
@@ -72,7 +72,7 @@ namespace ELNOVO.Manager
             daily.IsTripeaksDone = PlayerPrefs.GetInt(KEY_TRIPEAKS_DONE, 0) == 1;
             GLOBAL.DailyInfo = daily;
 
-            GLOBAL.iHousingHave = LoadList(KEY_HOUSING_HAVE, 3, 0).ToArray();
+            GLOBAL.iHousingHave = LoadList(KEY_HOUSING_HAVE, (int)DEFINE.HOUSING_TYPE.NUM, 0).ToArray();
             GLOBAL.iHousingLevel = PlayerPrefs.GetInt(KEY_HOUSING_LEVEL, 0);
             GLOBAL.iPetLevel = PlayerPrefs.GetInt(KEY_PET_LEVEL, 0);
             GLOBAL.iFurnutureLevel = PlayerPrefs.GetInt(KEY_FURNITURE_LEVEL, 0);

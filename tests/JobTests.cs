@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // One test a job of DESIGN.md, each following that job's main path once.
+    // One test a job the game does, each following that job's main path once.
     public class JobTests : GameTest
     {
         private LobbyMgr Lobby => Find<LobbyMgr>();
@@ -23,7 +23,7 @@ namespace Tests
         private void Play(int game, int mode = 0) => Run("tap LobbyMgr TouchGame", "tap PopupGame TouchGoLevel " + game, "tap PopupDifficulty TouchDifficulty " + mode);
 
         [Fact]
-        public void Job01_Start_LoadsSaveAndReachesLobby()
+        public void Start_LoadsSaveAndReachesLobby()
         {
             Start();
             Assert.Equal("LobbyScene", Engine.SceneName);
@@ -37,7 +37,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job02_DailyDecks_NewDayReshufflesAndClearsMarks()
+        public void DailyDecks_NewDayReshufflesAndClearsMarks()
         {
             Start();
             int[][] decks = GLOBAL.DailyInfo.Decks.Select(d => (int[])d.Clone()).ToArray();
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job03_Popups_ShowQueueAndHide()
+        public void Popups_ShowQueueAndHide()
         {
             Start();
             Run("tap LobbyMgr TouchConfig", "tap PopupMgr ShowPopup POPUP_SHOP");
@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_Settings_TogglesSavedAndLinksOpen()
+        public void Settings_TogglesSavedAndLinksOpen()
         {
             AudioClip Music() => Field<AudioSource>(SoundMgr.Inst, "bgmSource").clip;
             Start();
@@ -88,7 +88,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_GameSelect_ShowsRecordsAndLoadsGame()
+        public void GameSelect_ShowsRecordsAndLoadsGame()
         {
             Start();
             GLOBAL.Records.iGamesPlayed = new[] { 3, 5, 7 };
@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job06_DailyChallenge_MarksShuffleAndGo()
+        public void DailyChallenge_MarksShuffleAndGo()
         {
             Start();
             GLOBAL.DailyInfo.IsSpiderDone = true;
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job07_LevelSelect_ButtonsPagesBackAndStart()
+        public void LevelSelect_ButtonsPagesBackAndStart()
         {
             Start();
             GLOBAL.iGameLevel[0] = 2;
@@ -140,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_Difficulty_CountsSetsModeAndStartsTimer()
+        public void Difficulty_CountsSetsModeAndStartsTimer()
         {
             Start();
             Run("tap LobbyMgr TouchGame", "tap PopupGame TouchGoLevel 1");
@@ -155,7 +155,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_LevelClear_RewardsDoubleNextAndHome()
+        public void LevelClear_RewardsDoubleNextAndHome()
         {
             Start();
             GameRecords r = GLOBAL.Records;
@@ -181,7 +181,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_FailAndRetry_SlidesCloseAndGoHome()
+        public void FailAndRetry_SlidesCloseAndGoHome()
         {
             Start();
             Play(1);
@@ -201,7 +201,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_LeaveGame_NewGameReturnHomeQuitTheGame()
+        public void LeaveGame_NewGameReturnHomeQuitTheGame()
         {
             Start();
             Play(0);
@@ -219,7 +219,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_Quit_BackKeyOpensQuitThatClosesApplication()
+        public void Quit_BackKeyOpensQuitThatClosesApplication()
         {
             Start();
             Run("back", "tap PopupQuit TouchQuit");
@@ -227,7 +227,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_Shop_PaidPackAddsCoinsAndSaves()
+        public void Shop_PaidPackAddsCoinsAndSaves()
         {
             Start();
             Services.AppStore.PayNextPurchaseInTest();
@@ -240,7 +240,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job14_Housing_BuyRoomAndPetWithBadge()
+        public void Housing_BuyRoomAndPetWithBadge()
         {
             Start();
             Assert.False(HousingMgr.Inst.gHousingNoti.activeSelf);
@@ -270,7 +270,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_GetItem_PictureRetryAndClose()
+        public void GetItem_PictureRetryAndClose()
         {
             Start();
             GLOBAL.iStar = 1;
@@ -294,7 +294,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job16_HousingView_SwipePansPinchZooms()
+        public void HousingView_SwipePansPinchZooms()
         {
             Start();
             Transform room = HousingMgr.Inst.gRoom.transform;
@@ -310,7 +310,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_Tutorial_StepsToEndAndSaved()
+        public void Tutorial_StepsToEndAndSaved()
         {
             Start();
             Assert.True(Find<TutoMgr>().gTuto[0].activeSelf);
@@ -329,7 +329,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job18_Ads_PreparedAndRewardOnce()
+        public void Ads_PreparedAndRewardOnce()
         {
             Start();
             Assert.True(Field<InterstitialAd>(AdmobMgr.Inst, "_interstitialAd").IsLoaded());
@@ -344,7 +344,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_LikeAndShare()
+        public void LikeAndShare()
         {
             Start();
             Run("tap LobbyMgr TouchLike", "tap LobbyMgr TouchShareOnOff");
@@ -356,7 +356,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_Achievements_SlotShowsValues()
+        public void Achievements_SlotShowsValues()
         {
             Start();
             Run("tap LobbyMgr TouchAchive", "tap PopupAchievementSlot SetSlot False 50 3 10 2 0");
@@ -370,7 +370,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job21_Effects_WorkWhenStartedAndUpdated()
+        public void Effects_WorkWhenStartedAndUpdated()
         {
             Start();
             Assert.Equal(1f, Find<CanvasScaler>().matchWidthOrHeight);
